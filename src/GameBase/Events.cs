@@ -1,0 +1,7 @@
+namespace GameBase
+{
+	/// <summary>
+	/// Signature for callbacks that take no arguments and return nothing.
+	/// </summary>
+	public delegate void VoidNoParameters();
+}
