@@ -66,6 +66,7 @@ namespace GameBase
 
 		void SavePrefs () 
 		{
+			UserPrefs.Save();
 		}
 
 		public void PrivacyPolicy () 

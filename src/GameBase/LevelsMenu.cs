@@ -61,7 +61,8 @@ namespace GameBase
 
 		void OnDisable () 
 		{
-			instance = null;
+			// A menu that replaces this one enables before this one is destroyed.
+			if (instance == this) instance = null;
 		}
 	}
 }

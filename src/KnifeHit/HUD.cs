@@ -39,7 +39,8 @@ namespace KnifeHit
 		{
 			if (GamePlayManager.instance.isGamePlay)
 			{
-				GameManager.instance.ChangeState(GameState.GamePausePopup, SoundState.ButtonClickSound);
+				GamePlayManager.instance.PauseGame();
+				GameManager.instance.ChangeSoundState(SoundState.ButtonClickSound);
 			}
 		}
 	}
