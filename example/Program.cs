@@ -44,7 +44,7 @@ public static class Program
 					Engine.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 					break;
 				case "click":
-					Button button = Engine.All<Button>().LastOrDefault(b => b.name == words[1]);
+					Button button = Engine.All<Button>().LastOrDefault(b => b.name == words[1] && Visible(b));
 					if (!button) throw new ArgumentException("no active button " + words[1]);
 					button.onClick.Invoke();
 					break;
@@ -74,11 +74,11 @@ public static class Program
 			if (Visible(text)) Console.WriteLine("  " + text.name + ": " + text.text);
 	}
 
-	// A Text under a disabled Canvas is not shown.
-	static bool Visible(Text text)
+	// Nothing under a disabled Canvas is shown or clicked.
+	static bool Visible(Behaviour ui)
 	{
-		for (Transform t = text.transform; t; t = t.parent)
+		for (Transform t = ui.transform; t; t = t.parent)
 			if (t.GetComponent<Canvas>() && !t.GetComponent<Canvas>().enabled) return false;
-		return text.enabled;
+		return ui.enabled;
 	}
 }
