@@ -75,7 +75,7 @@ public static class Program
 	}
 
 	// Nothing under a disabled Canvas is shown or clicked.
-	static bool Visible(Behaviour ui)
+	public static bool Visible(Behaviour ui)
 	{
 		for (Transform t = ui.transform; t; t = t.parent)
 			if (t.GetComponent<Canvas>() && !t.GetComponent<Canvas>().enabled) return false;
