@@ -78,7 +78,10 @@ public static class Program
 	public static bool Visible(Behaviour ui)
 	{
 		for (Transform t = ui.transform; t; t = t.parent)
-			if (t.GetComponent<Canvas>() && !t.GetComponent<Canvas>().enabled) return false;
+		{
+			Canvas canvas = t.GetComponent<Canvas>();
+			if (canvas && !canvas.enabled) return false;
+		}
 		return ui.enabled;
 	}
 }

@@ -65,9 +65,10 @@ namespace KnifeHit
 			GameManager.instance.ChangeSoundState(SoundState.TargetHit);
 
 			hud.UpdateScore(currScore);
-			hud.UpdateLevel(currLevel, 1 - (float)target.TotolBusyTargets() / target.spawnedTargets);
+			int busyTargets = target.TotolBusyTargets();
+			hud.UpdateLevel(currLevel, 1 - (float)busyTargets / target.spawnedTargets);
 
-			if (target.TotolBusyTargets() == 0)
+			if (busyTargets == 0)
 			{
 				currFruit = (FruitType)(((int)currFruit + 1) % 13);
 				target.LaunchLevel(currScore, currFruit);

@@ -26,7 +26,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<Timer> timers = new List<Timer>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static HashSet<(Component, Component)> overlaps = new HashSet<(Component, Component)>();
 		internal static string pendingScene;
 		internal static KeyCode? key;
@@ -194,7 +194,7 @@ namespace UnityEngine
 		internal static void Send(Component c, string message, params object[] args)
 		{
 			if (!(c is MonoBehaviour)) return;
-			string key = c.GetType().FullName + "." + message + "/" + args.Length;
+			var key = (c.GetType(), message, args.Length);
 			MethodInfo method;
 			if (!methods.TryGetValue(key, out method))
 			{
