@@ -160,6 +160,8 @@ public class JobTests : GameTest
 		Assert.Equal(GameState.UnlockEpisodePopup, State);
 		Play("click Cancel", "click Episode1", "click 3");
 		Assert.Equal(GameState.LockedLevelPopup, State);
+		Play("key Escape", "click 4");
+		Assert.Equal(GameState.LockedLevelPopup, State);
 		Play("click Cancel", "click 2");
 		Assert.Equal(GameState.UnlockLevelPopup, State);
 

@@ -76,8 +76,7 @@ namespace UnityEngine
 			var all = new List<Component>();
 			foreach (GameObject root in roots.ToArray()) Collect(root, all);
 			Physics(all);
-			foreach (Component c in all)
-				if (c.on && !c.started) { c.started = true; Send(c, "Start"); }
+			Start(all);
 			foreach (Component c in all)
 				if (c.on && c.started) Send(c, "Update");
 			foreach (Timer t in due)
@@ -85,9 +84,17 @@ namespace UnityEngine
 
 			foreach (GameObject go in destroyQueue.ToArray()) DestroyNow(go, true);
 			destroyQueue.Clear();
+			// What this frame made gets its Start before the host's next input, as in Unity's next frame.
+			Start(All<Component>());
 			key = null;
 			mouse = false;
 			touches = new Touch[0];
+		}
+
+		static void Start(IEnumerable<Component> all)
+		{
+			foreach (Component c in all)
+				if (c.on && !c.started) { c.started = true; Send(c, "Start"); }
 		}
 
 		static void Collect(GameObject go, List<Component> all)
