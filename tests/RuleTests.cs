@@ -46,6 +46,7 @@ public class RuleTests : GameTest
 		Miss();
 		Assert.Equal(GameState.LevelRevivePopup, State);
 
+		PopupManager.instance.GetComponentInChildren<LevelRevivePopup>().reviveSound = null;
 		Play("wait 5");
 		Assert.Equal(GameState.LevelOutOfTimePopup, State);
 	}
@@ -95,7 +96,9 @@ public class RuleTests : GameTest
 	{
 		MenuManager menus = MenuManager.instance;
 		Assert.False(menus.SwitchToOrderedMenu(GameState.GamePausePopup));
+		GameManager.instance.ChangeGameState(GameState.GamePlay);
 		menus.SwitchToOrderedMenu(GameState.MainMenu);
+		Assert.Equal(UserPrefs.musicVolume, SoundManager.instance.GetComponent<AudioSource>().volume);
 		menus.SwitchPrevMenu();
 		Assert.Contains("Application.Quit", output.ToString());
 		Assert.Equal(GameState.MainMenu, State);

@@ -80,7 +80,7 @@ namespace GameBase
 				// Reached once, because filledAmount stays at or below 0 afterwards.
 				if(filledAmount <= 0)
 				{
-					reviveSound.Stop();
+					if(reviveSound) reviveSound.Stop();
 					OnPressNoThanks();
 				}
 			}

@@ -98,6 +98,7 @@ namespace GameBase
 			{
 				case GameState.MainMenu:
 					{
+						UpdateMusicVolume(UserPrefs.musicVolume);
 						UpdateClipOnSource(musicSource, mainMenuBgMusic);
 						break;
 					}
