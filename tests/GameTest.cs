@@ -41,7 +41,7 @@ public abstract class GameTest
 
 	protected static ProgressionManager Progression { get { return ProgressionManager.instance; } }
 
-	protected static int Busy { get { return Progression.target.TotolBusyTargets(); } }
+	protected static int Busy { get { return Progression.target.TotalBusyTargets(); } }
 
 	protected static void Play(params string[] commands)
 	{

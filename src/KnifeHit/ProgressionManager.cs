@@ -65,7 +65,7 @@ namespace KnifeHit
 			GameManager.instance.ChangeSoundState(SoundState.TargetHit);
 
 			hud.UpdateScore(currScore);
-			int busyTargets = target.TotolBusyTargets();
+			int busyTargets = target.TotalBusyTargets();
 			hud.UpdateLevel(currLevel, 1 - (float)busyTargets / target.spawnedTargets);
 
 			if (busyTargets == 0)

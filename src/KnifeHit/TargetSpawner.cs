@@ -260,7 +260,7 @@ namespace KnifeHit
 			return false;
 		}
 
-		public int TotolBusyTargets()
+		public int TotalBusyTargets()
 		{
 			int totalTargets = 0;
 			for (int i = 0; i < allTargets.Length; i++)
