@@ -86,7 +86,7 @@ namespace GameBase
 			// 0.5 s later, so the count trails the coins.
 			for(int i = 0; i < KnifeHit.ProgressionManager.instance.currScore; i++)
 			{
-				GameObject tempObj = Instantiate(Resources.Load("FlyingCoin") as GameObject) as GameObject;
+				GameObject tempObj = Instantiate(Resources.Load("FlyingCoin") as GameObject);
 				tempObj.transform.SetParent(transform);
                 tempObj.GetComponent<RectTranslate>().StartMovement(currScore.transform.position, totalCoinsText.transform.position, 2f);
 				

@@ -90,8 +90,6 @@ namespace GameBase
 
 		public void PlayMusic()
 		{
-			string menuName										= GameManager.instance.CurrGameState.ToString();
-
 			// Only the main menu and gameplay change music; other states keep the current clip
 			// playing.
 			switch (GameManager.instance.CurrGameState) 

@@ -290,7 +290,7 @@ namespace KnifeHit
 		void AssignHeight(float vertFraction)
 		{
 			// vertFraction -1..1 maps to -200..200 with radius 200.
-			randHeight = 1 * radius * vertFraction;
+			randHeight = radius * vertFraction;
 		}
 
 		void PositionTargetWithCurve()
