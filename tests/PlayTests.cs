@@ -5,7 +5,7 @@ using KnifeHit;
 using UnityEngine;
 using Xunit;
 
-public class JobTests : GameTest
+public class PlayTests : GameTest
 {
 	[Fact]
 	public void LoadingGamePlayBeginsARun()
